@@ -92,6 +92,7 @@ namespace ZalveNix
 
         public static string DATA_PATH = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\CalnoRex\\TrustDelete\\";
         public const string DATA_FILE = "data.xml";
+        public const string CONFIG_INI = "____01";
 
         public static bool subscribe = false;
 
@@ -281,7 +282,7 @@ namespace ZalveNix
             NativeMethods.TDGetPrivateProfileString("Regist", "LicenseKey", "",
                 license_key, (uint)license_key.Capacity, "____01");
 
-            int polling_interval = NativeMethods.TDGetPrivateProfileInt("Agent", "PollingInterval", 0, "____01");
+            uint polling_interval = NativeMethods.TDGetPrivateProfileInt("Agent", "PollingInterval", 0, "____01");
 
             StringBuilder setting_name = new StringBuilder();
             NativeMethods.TDGetPrivateProfileString("Agent", "SettingName", "",

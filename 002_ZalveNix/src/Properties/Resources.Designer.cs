@@ -226,6 +226,12 @@ namespace ZalveNix.Properties
             }
         }
         
+        internal static string CalnoRexURL {
+            get {
+                return ResourceManager.GetString("CalnoRexURL", resourceCulture);
+            }
+        }
+        
         internal static string Close {
             get {
                 return ResourceManager.GetString("Close", resourceCulture);
@@ -439,6 +445,16 @@ namespace ZalveNix.Properties
         internal static string LicenseLimit {
             get {
                 return ResourceManager.GetString("LicenseLimit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap logo_calnorex {
+            get {
+                object obj = ResourceManager.GetObject("logo_calnorex", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
