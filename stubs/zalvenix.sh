@@ -51,7 +51,10 @@ export no_proxy=127.0.0.1,localhost
 PIDS=
 trap 'kill $PIDS 2>/dev/null' EXIT
 mono "$SVC/TDSvc.exe" "$TD_CONFIG_DIR/____01" & PIDS="$PIDS $!"
-if [ "${SERVER:-1}" = 1 ]; then python3 "$ROOT/stubs/server.py" "$PORT" 2>>"$RUN_DIR/server.log" & PIDS="$PIDS $!"; sleep 0.5; fi
+if [ "${SERVER:-1}" = 1 ]; then
+    python3 "$ROOT/stubs/server.py" "$PORT" 2>>"$RUN_DIR/server.log" & PIDS="$PIDS $!"
+    for i in $(seq 50); do (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null && break; sleep 0.1; done
+fi
 if [ -z "$DISPLAY" ]; then X="xvfb-run -a"; fi
 set +e
 $X mono "$EXE" "$@"
