@@ -29,7 +29,8 @@ reg software/wow6432node/calnorex/trustdelete Path "$SVC" Capability "${CAPABILI
 reg software/wow6432node/calnorex/trustdeletetools INSTALLDIR "$SVC"
 
 mkdir -p "$RUN_DIR/config"
-GUID=; [ "${REGISTERED:-0}" = 1 ] && GUID=$(grep -m1 UUID= "${WMI_DATA:-$ROOT/stubs/wmi.ini}" | cut -d= -f2)
+WMI_DATA=${WMI_DATA:-$ROOT/stubs/wmi.ini}
+GUID=; [ "${REGISTERED:-0}" = 1 ] && GUID=$(grep -m1 UUID= "$WMI_DATA" | cut -d= -f2)
 cat > "$RUN_DIR/config/____01" <<INI
 [Server]
 ServerRoot1=http://127.0.0.1:$PORT
@@ -46,7 +47,7 @@ LicenseKey=${SERIAL:-}
 INI
 
 export MONO_REGISTRY_PATH=$RUN_DIR/registry MONO_IOMAP=all TD_CONFIG_DIR=$RUN_DIR/config
-export WMI_DATA=${WMI_DATA:-$ROOT/stubs/wmi.ini} WMI_LOG=$RUN_DIR/reboot.log TDLOC_LOG=$RUN_DIR/tdloc.log
+export WMI_DATA WMI_LOG=$RUN_DIR/reboot.log TDLOC_LOG=$RUN_DIR/tdloc.log
 export no_proxy=127.0.0.1,localhost
 PIDS=
 trap 'kill $PIDS 2>/dev/null' EXIT

@@ -3,7 +3,6 @@
 // the INI file named by WMI_DATA, or none when the file has no such section.
 // InvokeMethod appends "<class>.<method>" to the file named by WMI_LOG instead of calling it, so
 // Reboot records the reboot and does not restart this machine.
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
