@@ -45,7 +45,7 @@ public sealed class Machine : IDisposable
 
     public string Config => Dir + "/____01";
 
-    public void Seed(string capability, bool registered = false, bool serverUp = true, int locationMode = 0)
+    public void Seed(string capability, bool registered = false, bool serverUp = true, int locationMode = 0, string lastComm = "3600")
     {
         using (var key = Registry.LocalMachine.CreateSubKey(@"Software\Wow6432Node\CalnoRex\TrustDelete"))
         {
@@ -55,7 +55,7 @@ public sealed class Machine : IDisposable
         using (var key = Registry.LocalMachine.CreateSubKey(@"Software\Wow6432Node\CalnoRex\TrustDeleteTools"))
             key.SetValue("INSTALLDIR", Bin);
         File.WriteAllText(Config, "[Server]\nServerRoot1=http://127.0.0.1:" + (serverUp ? Port : DeadPort) +
-            "\n[Agent]\nPollingInterval=300\nSettingName=Default Policy\nLastCommTime=3600\nContactInfo=Help desk\\n0120-000-000" +
+            "\n[Agent]\nPollingInterval=300\nSettingName=Default Policy\nLastCommTime=" + lastComm + "\nContactInfo=Help desk\\n0120-000-000" +
             "\n[Location]\nMode=" + locationMode + "\n[Regist]\nGUID=" + (registered ? "4C4C4544-0042" : "") + "\nLicenseKey=\n");
     }
 

@@ -51,6 +51,18 @@ public class ZalveNixTests : IClassFixture<Machine>
     }
 
     [Fact]
+    public void StatusOfAMachineThatNeverConnectedShowsNoConnectionTime()
+    {
+        machine.Seed("10000", registered: true, serverUp: false, lastComm: "");
+        using (var form = Open())
+        {
+            var status = Get<Status>(form, "pg_Status");
+            Assert.Equal("", Get<TextBox>(status, "textBox_ConnectionTime").Text);
+            Assert.Equal("http://127.0.0.1:" + Machine.DeadPort + "/login", Get<LinkLabel>(status, "linkLabel1").Text);
+        }
+    }
+
+    [Fact]
     public void StatusAsksTheLicenceServerForTheOneLicence()
     {
         machine.Seed("00001", registered: true);

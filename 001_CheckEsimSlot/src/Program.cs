@@ -236,7 +236,8 @@ namespace CheckEsimSlot
                     }
                     else if (line_count == 3)
                     {
-                        Int32.TryParse(str.Trim(), out index);
+                        if (!Int32.TryParse(str.Trim(), out index))
+                            index = -1;
                     }
                 }
             }
@@ -322,9 +323,10 @@ namespace CheckEsimSlot
                     StandardOutputEncoding = enc
                 });
 
-                proc.WaitForExit();
+                var errorRead = proc.StandardError.ReadToEndAsync();
                 stdOut = proc.StandardOutput.ReadToEnd();
-                stdErr = proc.StandardError.ReadToEnd();
+                stdErr = errorRead.Result;
+                proc.WaitForExit();
                 exitCode = proc.ExitCode;
                 proc.Close();
                 return 0;

@@ -169,7 +169,7 @@ namespace ZalveNix
             RegistryKey rk = Registry.LocalMachine.OpenSubKey(tdRegKey);
             path = (string)rk.GetValue("Path");
             capability = (string)rk.GetValue("Capability");
-            if (capability == "")
+            if (string.IsNullOrEmpty(capability))
                 capability = MainForm.ProdType.Biz;
 
             rk.Close();
@@ -179,7 +179,7 @@ namespace ZalveNix
             path_Tool = (string)rkTool.GetValue("INSTALLDIR");
 
 
-            rk.Close();
+            rkTool.Close();
 
             exePath = path + "TDSvc.exe";
 

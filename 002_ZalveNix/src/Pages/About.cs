@@ -45,7 +45,7 @@ namespace ZalveNix.Pages
             string para_contact = serverPort.ToString();
             // The verbatim pattern matches a literal backslash followed by n, as stored in the
             // setting, and turns each into a line break.
-            para_contact = para_contact.Replace(@"\n", "\n\r");
+            para_contact = para_contact.Replace(@"\n", "\r\n");
             richTextBox1.Text = para_contact;
         }
 

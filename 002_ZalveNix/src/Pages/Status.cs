@@ -147,9 +147,8 @@ namespace ZalveNix.Pages
         private void updateParameters()
         {
             uint pollingInterval = NativeMethods.TDGetPrivateProfileInt("Agent", "PollingInterval", 0, MainForm.CONFIG_INI);
-            StringBuilder settingName = new StringBuilder();
-            // The buffer capacity is passed as the size limit. Here it is the StringBuilder
-            // default of 16, while the others are 32 and 64.
+            StringBuilder settingName = new StringBuilder(64);
+            // The buffer capacity is passed as the size limit.
             NativeMethods.TDGetPrivateProfileString("Agent", "SettingName", "", settingName, (uint)settingName.Capacity, MainForm.CONFIG_INI);
             StringBuilder lastCommTime = new StringBuilder(32);
             NativeMethods.TDGetPrivateProfileString("Agent", "LastCommTime", "", lastCommTime, (uint)lastCommTime.Capacity, MainForm.CONFIG_INI);
@@ -348,7 +347,7 @@ namespace ZalveNix.Pages
                 // gives "5" and 90 gives "1".
                 textBox_Interval.Invoke(new MethodInvoker(() => textBox_Interval.Text = (pollingInterval / 60).ToString()));
                 textBox_Policy.Invoke(new MethodInvoker(() => textBox_Policy.Text = settingName.ToString()));
-                textBox_ConnectionTime.Invoke(new MethodInvoker(() => textBox_ConnectionTime.Text = FromUnixTime(unixTime).ToString("F")));
+                textBox_ConnectionTime.Invoke(new MethodInvoker(() => textBox_ConnectionTime.Text = unixTime == "" ? "" : FromUnixTime(unixTime).ToString("F")));
 				
 				if (MainForm.capability == "00001") {
 					if (subscribe) {
@@ -388,7 +387,7 @@ namespace ZalveNix.Pages
             }
             textBox_Interval.Text = (pollingInterval / 60).ToString();
             textBox_Policy.Text = settingName.ToString();
-            textBox_ConnectionTime.Text = FromUnixTime(unixTime).ToString("F");
+            textBox_ConnectionTime.Text = unixTime == "" ? "" : FromUnixTime(unixTime).ToString("F");
 			
 			if (MainForm.capability == "00001") {
 				if (subscribe) {
