@@ -185,7 +185,6 @@ namespace CheckEsimSlot
                         break;
                     case "製造元":
                     case "Manufacturer":
-                        strs[1].Trim();
                         break;
                     case "モデル":
                     case "Model":
@@ -284,7 +283,7 @@ namespace CheckEsimSlot
                         {
                             if (strs[1].Contains(expect))
                             {
-                                return true; ;
+                                return true;
                             }
                         }
                     }
@@ -311,10 +310,9 @@ namespace CheckEsimSlot
             Encoding enc = bUtf8 ? Encoding.UTF8 : Encoding.GetEncoding(932); // "shift-jis";
             try
             {
-                Process proc = new System.Diagnostics.Process();
                 // The command follows "/c" with no space between them, and cmd.exe accepts this
                 // form.
-                proc = System.Diagnostics.Process.Start(new ProcessStartInfo("cmd.exe", "/c" + executeCommand)
+                Process proc = System.Diagnostics.Process.Start(new ProcessStartInfo("cmd.exe", "/c" + executeCommand)
                 {
                     CreateNoWindow = true,
                     UseShellExecute = false,
