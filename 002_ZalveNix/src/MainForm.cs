@@ -275,22 +275,22 @@ namespace ZalveNix
 
             StringBuilder server_url = new StringBuilder(64);
             NativeMethods.TDGetPrivateProfileString("Server", "ServerRoot1", "",
-                server_url, (uint)server_url.Capacity, "____01");
+                server_url, (uint)server_url.Capacity, CONFIG_INI);
             serverURL = server_url.ToString();
 
             StringBuilder license_key = new StringBuilder();
             NativeMethods.TDGetPrivateProfileString("Regist", "LicenseKey", "",
                 license_key, (uint)license_key.Capacity, "____01");
 
-            uint polling_interval = NativeMethods.TDGetPrivateProfileInt("Agent", "PollingInterval", 0, "____01");
+            uint polling_interval = NativeMethods.TDGetPrivateProfileInt("Agent", "PollingInterval", 0, CONFIG_INI);
 
             StringBuilder setting_name = new StringBuilder();
             NativeMethods.TDGetPrivateProfileString("Agent", "SettingName", "",
-                setting_name, (uint)setting_name.Capacity, "____01");
+                setting_name, (uint)setting_name.Capacity, CONFIG_INI);
 
             StringBuilder agent_guid = new StringBuilder(64);
             NativeMethods.TDGetPrivateProfileString("Regist", "GUID", "",
-                agent_guid, (uint)agent_guid.Capacity, "____01");
+                agent_guid, (uint)agent_guid.Capacity, CONFIG_INI);
 
             StringBuilder serial_key = new StringBuilder();
             NativeMethods.TDGetPrivateProfileString("Regist", "LicenseKey", "",
@@ -308,8 +308,7 @@ namespace ZalveNix
             if (System.IO.File.Exists(exePath))
             {
                 fi1 = FileVersionInfo.GetVersionInfo(exePath);
-                int x = fi1.FileMajorPart;
-                if (x >= 4)
+                if (fi1.FileMajorPart >= 4)
                     supportISCT = true;
                 else
                     supportISCT = false;

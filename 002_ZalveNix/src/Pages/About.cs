@@ -34,15 +34,15 @@ namespace ZalveNix.Pages
             linkLabel_CalnoRex.Text = global::ZalveNix.Properties.Resources.CalnoRexURL;
             label_version.Text = global::ZalveNix.Properties.Resources.AgentVer;
 
-            System.Text.StringBuilder serverPort = new System.Text.StringBuilder(256);
+            System.Text.StringBuilder contactInfo = new System.Text.StringBuilder(256);
             // The builder's capacity of 256 is passed as the buffer size, and an empty default is
             // given for a missing entry.
-            NativeMethods.TDGetPrivateProfileString("Agent", "ContactInfo", "", serverPort, (uint)serverPort.Capacity, "____01");
+            NativeMethods.TDGetPrivateProfileString("Agent", "ContactInfo", "", contactInfo, (uint)contactInfo.Capacity, MainForm.CONFIG_INI);
 
             // Appends to the resource text assigned above, so it must run after that line or the
             // version is overwritten.
             label_version.Text += MainForm.clientVersion;
-            string para_contact = serverPort.ToString();
+            string para_contact = contactInfo.ToString();
             // The verbatim pattern matches a literal backslash followed by n, as stored in the
             // setting, and turns each into a line break.
             para_contact = para_contact.Replace(@"\n", "\r\n");

@@ -114,8 +114,7 @@ namespace ZalveNix.Pages
             // double.Parse throw. For example, 3600 gives 01:00 UTC on the origin day, which is
             // then shifted to local time.
             DateTime convTime = timeOrigin.AddSeconds(double.Parse(unixTime));
-            DateTime local = TimeZoneInfo.ConvertTimeFromUtc(convTime, TimeZoneInfo.Local);
-            return local;
+            return TimeZoneInfo.ConvertTimeFromUtc(convTime, TimeZoneInfo.Local);
         }
 
         private void button_Sync_Click(object sender, EventArgs e)
